@@ -25,6 +25,7 @@ public class Track : MonoBehaviour
 	}	
 	void FixedUpdate ()
 	{
+		clearTime -= Time.deltaTime;
 		// Fraction of max speed, doubled: half max gives 1, full gives 2, negative when reversing.
 		speed = ((ship.MovementSpeed / ship.movementSpeedMax) * 2);		
 		if (clearTime > 0)

@@ -14,7 +14,7 @@ public class pausemenu : MonoBehaviour {
 	
 	public void Show(){
 		
-		Instantiate(Resources.Load ("housead"));
+		Instantiate(Resources.Load ("housead")).name = "housead";
 		
 		Time.timeScale = 0.0f;
 		// Stops a running shrink so two tweens don't fight over localScale.

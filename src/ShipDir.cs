@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The steering control.
+public class ShipDir : MonoBehaviour {
+	public float dirvalue;
+}
