@@ -32,7 +32,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 	}
 	Scene.Run(seconds);
 	Console.WriteLine($"speed {boat.MovementSpeed:0.##} pitch {boat.motosound.pitch:0.##} velocity {boat.rigidbody.velocity.z:0.##} turn {boat.rigidbody.angularVelocity.y:0.##}"
-		+ $" waves {(head.emit ? $"{head.minEmission:0}-{head.maxEmission:0}" : "off")} trail {sp.vertexColor.a:0.##} offset {Scene.track.offset.x:0.##} points {sp.points}"
+		+ $" waves {(head.emit ? $"{head.minEmission:0}-{head.maxEmission:0}" : "off")} trail {sp.vertexColor.a:0.##} offset {Scene.track.im.offset.x:0.##} points {sp.points}"
 		+ $" time {ctrl.gameTime:0.##} lost {ctrl.isLose} paused {ctrl.ispause} menu {Scene.menu.transform.localScale.x:0.##} ad {(bool)GameObject.Find("housead")}"
 		+ $" warning {(bool)GameObject.Find("Warmming")} stick {ctrl.sprayJoyStick.gameObject.activeSelf} music {Main.GetInstance().sounds[0].isPlaying}"
 		+ $" siren {boat.siren.isPlaying} muted {boat.motosound.mute} effect {AudioSource.lastOneShot}");

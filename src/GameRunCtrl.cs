@@ -27,7 +27,6 @@ public class GameRunCtrl : MonoBehaviour {
 			gameTime -= Time.deltaTime;
 			if (gameTime <= 0)
 			{
-				gameTime = 0;
 				isLose = true;
 			}
 		}

@@ -54,7 +54,7 @@ namespace Holoville.HOTween {
 		{
 			foreach (var t in tweens.ToArray())
 			{
-				float played = t.time += t.updateType == 0 ? Time.deltaTime : Time.unscaledDeltaTime;
+				float played = t.time += t.updateType == UpdateType.Update ? Time.deltaTime : Time.unscaledDeltaTime;
 				if (played < 0) continue;
 				bool done = played >= t.duration * t.loops;
 				float k = t.ease(done ? 1 : played % t.duration / t.duration);

@@ -117,7 +117,7 @@ public class GameTests {
 		var sp = Scene.track.sp;
 		ctrl.motodir.dir = 1;
 		Scene.Run(2);
-		Assert.True(sp.vertexColor.a > 0.35f && Scene.track.offset.x > 0.35f);
+		Assert.True(sp.vertexColor.a > 0.35f && Scene.track.im.offset.x > 0.35f);
 		ctrl.motodir.dir = -1;
 		Scene.Run(4);
 		Assert.False(sp.emit);
