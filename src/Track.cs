@@ -17,7 +17,7 @@ public class Track : MonoBehaviour
 	{
 	
 	}
-	void Freash()
+	void Refresh()
 	{
 		sp.Clear ();
 		clearTime = 10;
@@ -35,9 +35,9 @@ public class Track : MonoBehaviour
         }
 		else
 		{
-			Holoville.HOTween.HOTween.To( sp, 0.5f, 
+			HOTween.To( sp, 0.5f, 
 				new TweenParms().Prop( "vertexColor", new Color(1,1,1,0) ).
-					OnComplete( Freash ));
+					OnComplete( Refresh ));
 
 		}
 
