@@ -222,12 +222,12 @@ public class DW_BoatController : MonoBehaviour {
 			}
 			if (!GameObject.Find("Warmming"))
 			{
-				GameObject warnningobj = (GameObject)Instantiate(Resources.Load("warmming"));
-				Vector3 vtemp = warnningobj.transform.localPosition;
+				GameObject warning = (GameObject)Instantiate(Resources.Load("warmming"));
+				Vector3 localPosition = warning.transform.localPosition;
 				// Reparenting changes localPosition, so the prefab's value is restored.
-				warnningobj.transform.parent = GameObject.Find("GameUI").transform;
-				warnningobj.transform.localPosition = vtemp;
-				warnningobj.name = "Warmming";
+				warning.transform.parent = GameObject.Find("GameUI").transform;
+				warning.transform.localPosition = localPosition;
+				warning.name = "Warmming";
 			}
 		}
 	}
